@@ -691,7 +691,7 @@ public class StationEngineRemoteConfigRetriever : AbstractStationEngineComponent
             // newStatus starts as the current status, so an outcome matched by none of the
             // branches below leaves status at INITIALIZING.
             StationEngine.ComponentStatus newStatus = this.status;
-            if (fetchTask.IsCompleted)
+            if (fetchTask.IsCompletedSuccessfully)
             {
                 if (debugEnabled) Debug.Log("Fetch completed successfully!");
 

@@ -13,7 +13,10 @@ namespace Fabric
     /// </summary>
     public class FabricInit : MonoBehaviour
     {
-  
+      void Awake()
+      {
+        global::Fabric.Runtime.Fabric.Initialize();
+      }
     }
   }
 }
