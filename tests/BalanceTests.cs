@@ -85,7 +85,8 @@ public class BalanceTests : SceneTest
     public void Merge_UnsetValuesTakeTheBundledOnesAndBoundsApply()
     {
         Load(Experiment("{\"experimentId\": \"exp\", \"rouletteEnabled\": 0, \"rouletteSpinCost\": 0, \"rouletteMinLevel\": -3, \"startSpeedFast\": 4, " +
-                        "\"speedNormal\": 0, \"speedFast\": 7.5, \"generalBaseTowerDamageLevelCap\": -5, \"bankPrice\": [1, 2], \"bankMultiplier\": [1.5, 2]}"));
+                        "\"speedNormal\": 0, \"speedFast\": 7.5, \"generalBaseTowerDamageLevelCap\": -5, \"generalPowerUnlockLevels_WarCry\": 0, " +
+                        "\"unitStats_Roman_Spear_Type\": 0, \"bankPrice\": [1, 2], \"bankMultiplier\": [1.5, 2]}"));
 
         GameBalance balance = ConfigPrefsController.gameBalance;
         Assert.Equal("exp", balance.experimentId);
@@ -98,6 +99,8 @@ public class BalanceTests : SceneTest
         Assert.Equal(0.1f, balance.speedNormal);
         Assert.Equal(3f, balance.speedFast);
         Assert.Equal(0, balance.generalBaseTowerDamageLevelCap);
+        Assert.Equal(2, balance.generalPowerUnlockLevels_WarCry);
+        Assert.Equal(CohortSubType.Spear, balance.unitStats_Roman_Spear_Type);
         Assert.Equal(new[] { 1, 2 }, balance.bankPrice);
         Assert.Equal(new[] { 1.5f, 2f }, balance.bankMultiplier);
     }

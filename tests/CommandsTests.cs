@@ -26,7 +26,7 @@ public class CommandsTests : SceneTest
         Program.Commands(new[] { "commands", "DebugAnaliticsCommand", "CMD_ResetAnaliticPlayerPrefs" });
         Program.Commands(new[] { "commands", "DebugMapCommand", "CMD_ConquerCitiesTo", "5", "CMD_ReleaseCity", "3" });
 
-        typeof(PlayerPrefsController).GetField("citiesConquered", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        ForgetLoadedCities();
 
         Assert.Equal(new[] { false, true, true, false, true, false }, PlayerPrefsController.CitiesConquered[0..6]);
         Assert.Equal(0, PlayerPrefs.GetInt("promoAdClickCount"));

@@ -30,7 +30,7 @@ public abstract class SceneTest : IDisposable
         FirebaseRemoteConfig.Settings.IsDeveloperMode = false;
         PlayerLoop.ClearScene();
         PlayerPrefs.DeleteAll();
-        typeof(PlayerPrefsController).GetField("citiesConquered", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        ForgetLoadedCities();
         StationInjector.the = new StationInjector();
         MainController.worldScreen = WorldScreen.Defence;
         ConfigPrefsController.pandemoniumActivated = false;
@@ -40,6 +40,14 @@ public abstract class SceneTest : IDisposable
     protected string[] Log
     {
         get { return output.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries); }
+    }
+
+    /// <summary>
+    /// PlayerPrefsController reads the conquered cities once a run; this starts a new run.
+    /// </summary>
+    protected static void ForgetLoadedCities()
+    {
+        typeof(PlayerPrefsController).GetField("citiesConquered", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     protected static void RunFor(float seconds)

@@ -67,15 +67,6 @@ namespace UnityEngine
             return !(x == y);
         }
 
-        public static implicit operator bool(Object obj)
-        {
-            return obj != null;
-        }
-
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
-        }
     }
 
     public class ScriptableObject : Object
@@ -162,10 +153,6 @@ namespace UnityEngine
 
         internal readonly List<Component> components = new List<Component>();
         private bool _activeSelf = true;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
