@@ -85,15 +85,7 @@ public static class Program
 
     public static void Balance(int wave)
     {
-        GameObject engine = new GameObject("StationEngine");
-        engine.AddComponent<StationEngine>();
-        StationEngineRemoteConfigRetriever retriever = engine.AddComponent<StationEngineRemoteConfigRetriever>();
-
-        while (retriever.status == StationEngine.ComponentStatus.INITIALIZING)
-        {
-            PlayerLoop.RunFrame(FRAME);
-            Thread.Sleep(5);
-        }
+        StationEngineRemoteConfigRetriever retriever = StartStationEngine(10f);
 
         GameBalance balance = ConfigPrefsController.gameBalance;
         Console.WriteLine("Remote config: " + retriever.status);
@@ -124,6 +116,25 @@ public static class Program
                           ", elephant " + bosses.HPPerElephant + "/" + bosses.DamagePerElephant + "; faction damage " + bosses.factionDamage + ", health " + bosses.factionHealth);
         Console.WriteLine("Gold by wave " + model.GetGoldByWave(wave) + ", level cap " + model.GetUserLevelCap() +
                           ", balance multiplier " + model.GetBalanceMultiplier() + ", maximum rage " + model.IsMaximumRage());
+    }
+
+    /// <summary>
+    /// The StationEngine object with its remote config retriever, run until the retriever leaves
+    /// INITIALIZING.
+    /// </summary>
+    public static StationEngineRemoteConfigRetriever StartStationEngine(float initializationTimeOut)
+    {
+        GameObject engine = new GameObject("StationEngine");
+        engine.AddComponent<StationEngine>().initializationTimeOut = initializationTimeOut;
+        StationEngineRemoteConfigRetriever retriever = engine.AddComponent<StationEngineRemoteConfigRetriever>();
+
+        while (retriever.status == StationEngine.ComponentStatus.INITIALIZING)
+        {
+            PlayerLoop.RunFrame(FRAME);
+            Thread.Sleep(5);
+        }
+
+        return retriever;
     }
 
     /// <summary>
@@ -375,7 +386,7 @@ public static class Program
         Console.WriteLine("Fabric started; the platform listed no kit, so none was started");
     }
 
-    static void RunFor(float seconds)
+    public static void RunFor(float seconds)
     {
         for (float end = Time.time + seconds; Time.time < end; )
             PlayerLoop.RunFrame(FRAME);

@@ -10,9 +10,9 @@ using Xunit;
 public class BalanceTests : SceneTest
 {
     /// <summary>
-    /// The balance scene's engine object, run until the retriever leaves INITIALIZING. A server of
-    /// null leaves REMOTE_CONFIG_FILE unset. The time out is long, since the thread pool that runs the
-    /// fetch may be slow to start a thread while the tests hold theirs.
+    /// The balance scene's engine object, started with the server's JSON; a server of null leaves
+    /// REMOTE_CONFIG_FILE unset. The time out is long, since the thread pool that runs the fetch may
+    /// be slow to start a thread while the tests hold theirs.
     /// </summary>
     static StationEngineRemoteConfigRetriever Load(string server, float timeOut = 1000f)
     {
@@ -23,15 +23,7 @@ public class BalanceTests : SceneTest
             Environment.SetEnvironmentVariable("REMOTE_CONFIG_FILE", file);
         }
 
-        GameObject engine = new GameObject("StationEngine");
-        engine.AddComponent<StationEngine>().initializationTimeOut = timeOut;
-        StationEngineRemoteConfigRetriever retriever = engine.AddComponent<StationEngineRemoteConfigRetriever>();
-        while (retriever.status == StationEngine.ComponentStatus.INITIALIZING)
-        {
-            PlayerLoop.RunFrame(0.1f);
-            Thread.Sleep(5);
-        }
-        return retriever;
+        return Program.StartStationEngine(timeOut);
     }
 
     static string Experiment(string balance)

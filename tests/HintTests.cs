@@ -45,7 +45,7 @@ public class HintTests : SceneTest
         hint.battleHintEnabled = enabled;
 
         main.onWaveStart.Dispatch();
-        RunFor(hint.battleHintTime * 3);
+        Program.RunFor(hint.battleHintTime * 3);
 
         Assert.Equal(popups, Popups());
     }

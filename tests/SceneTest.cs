@@ -50,12 +50,6 @@ public abstract class SceneTest : IDisposable
         typeof(PlayerPrefsController).GetField("citiesConquered", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
-    protected static void RunFor(float seconds)
-    {
-        for (float end = Time.time + seconds; Time.time < end; )
-            PlayerLoop.RunFrame(0.1f);
-    }
-
     public void Dispose()
     {
         Console.SetOut(console);

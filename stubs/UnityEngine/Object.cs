@@ -8,14 +8,9 @@ namespace UnityEngine
 {
     public class Object
     {
-        private string _name = string.Empty;
         internal bool destroyed;
 
-        public string name
-        {
-            get { return _name; }
-            set { _name = value; }
-        }
+        public string name { get; set; } = string.Empty;
 
         public static Object Instantiate(Object original)
         {
@@ -234,13 +229,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            foreach (Component component in components)
-            {
-                if (component is T && !component.destroyed)
-                    return (T)(object)component;
-            }
-
-            return default(T);
+            return (T)(object)GetComponent(typeof(T));
         }
 
         internal Component GetComponent(Type type)
