@@ -184,17 +184,18 @@ public class BossesModel
 
         #endregion
 
-        // If no branch matched, totalEnemies is 0 and gold per enemy becomes infinite or NaN.
-        _goldPerEnemy = _totalGold / (float)totalEnemies;
+        // If no branch matched, or its floored count is 0, there are no enemies to share among, and
+        // the per-enemy and per-unit values are 0.
+        _goldPerEnemy = totalEnemies > 0 ? _totalGold / (float)totalEnemies : 0;
         // Per-enemy XP and per-unit damage and health are truncated to whole numbers although
         // stored as float.
-        _xpPerEnemy = (int)Math.Floor((double)(_totalXP / totalEnemies));
-        _damagePerSoldiers = (int)(_totalDamageSoldiers / _soldiers);
-        _damagePerSiege = (int)(_totalDamageSiege / _sieges);
-        _damagePerElephant = (int)(_totalDamageElephant / _elephants);
-        _hpPerSoldier = (int)(_totalHPSoldiers / _soldiers);
-        _hpPerSiege = (int)(_totalHPSiege / _sieges);
-        _hpPerElephant = (int)(_totalHPElephant / _elephants);
+        _xpPerEnemy = totalEnemies > 0 ? (int)Math.Floor((double)(_totalXP / totalEnemies)) : 0;
+        _damagePerSoldiers = _soldiers > 0 ? (int)(_totalDamageSoldiers / _soldiers) : 0;
+        _damagePerSiege = _sieges > 0 ? (int)(_totalDamageSiege / _sieges) : 0;
+        _damagePerElephant = _elephants > 0 ? (int)(_totalDamageElephant / _elephants) : 0;
+        _hpPerSoldier = _soldiers > 0 ? (int)(_totalHPSoldiers / _soldiers) : 0;
+        _hpPerSiege = _sieges > 0 ? (int)(_totalHPSiege / _sieges) : 0;
+        _hpPerElephant = _elephants > 0 ? (int)(_totalHPElephant / _elephants) : 0;
 
         Debug.Log(string.Format("[Bosses Model] Siege base damage: {0}, damageSiege: {1}", bossesBalance.baseDamageSiege, bossesBalance.damageSiege));
     }

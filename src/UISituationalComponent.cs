@@ -21,7 +21,7 @@ public struct UISituationalComponent
 		if(worldScreen == WorldScreen.Defence){
             // Passing false keeps local layout values, so the panel fits its new parent's frame.
             this.transform.SetParent(defenseTransform, false);
-        }else if(worldScreen == WorldScreen.Attack || MainController.worldScreen == WorldScreen.AttackStarted){
+        }else if(worldScreen == WorldScreen.Attack || worldScreen == WorldScreen.AttackStarted){
             this.transform.SetParent(attackTransform, false);
         }else{
             this.transform.SetParent(defaultTransform, false);

@@ -111,6 +111,8 @@ public class UIUnlockPopupGeneric : MonoBehaviour {
 
     void OnDestroy()
     {
-        StationInjector.the.RemoveObject<UIUnlockPopupGeneric>();
+        // A popup opened from this one's close listener has already taken the entry; keep it.
+        if (StationInjector.the.InjectInstance<UIUnlockPopupGeneric>() == this)
+            StationInjector.the.RemoveObject<UIUnlockPopupGeneric>();
     }
 }

@@ -108,7 +108,7 @@ public class WavesModel
         _armorsAttached = 0;
         float armor = 0;
 
-        if (_canAssignArmors && _currentEnemiesWithArmor <= _maxEnemiesWithArmor)
+        if (_canAssignArmors && _currentEnemiesWithArmor < _maxEnemiesWithArmor)
         {
             _attempsGettingArmor++;
             // Range(0, 100) gives 0 to 99, so the <= 50 test passes 51 times out of 100.

@@ -195,16 +195,21 @@ public class BalanceTests : SceneTest
     {
         WavesModel waves = new WavesModel();
         FactionBalanceDefinition definition = FactionRange(Faction.Gaul, 1, 10);
-        int armoured = 0;
+        UnityEngine.Random.InitState(1);
 
-        waves.CalculateBalance(1, definition);
-        for (int enemy = 0; enemy < waves.Enemies; enemy++)
+        // Two of the five enemies at most share the wave's 6 armour, however the rolls fall.
+        for (int round = 0; round < 20; round++)
         {
-            float armor = waves.GetArmorPerEnemy();
-            Assert.Contains(armor, new[] { 0f, 3f });
-            armoured += waves.GetArmorsAttached();
+            int armoured = 0;
+            waves.CalculateBalance(1, definition);
+            for (int enemy = 0; enemy < waves.Enemies; enemy++)
+            {
+                float armor = waves.GetArmorPerEnemy();
+                Assert.Contains(armor, new[] { 0f, 3f });
+                armoured += waves.GetArmorsAttached();
+            }
+            Assert.InRange(armoured, 1, 2);
         }
-        Assert.InRange(armoured, 1, 3);
 
         definition.armorProbBase = -1;
         waves.CalculateBalance(1, definition);

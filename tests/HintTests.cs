@@ -19,7 +19,7 @@ public class HintTests : SceneTest
             "Panel order returned: 5",
             "Refreshed for Defence (MainController.worldScreen Defence): under DefenceParent",
             "Refreshed for Attack (MainController.worldScreen Defence): under AttackParent",
-            "Refreshed for AttackStarted (MainController.worldScreen Defence): under DefaultParent",
+            "Refreshed for AttackStarted (MainController.worldScreen Defence): under AttackParent",
             "Refreshed for AttackStarted (MainController.worldScreen AttackStarted): under AttackParent"
         }, Log);
     }
