@@ -233,11 +233,8 @@ public static class Program
         foreach (WorldScreen screen in new WorldScreen[] { WorldScreen.Defence, WorldScreen.Attack, WorldScreen.AttackStarted })
         {
             situational.RefreshByWorldScreen(screen);
-            Console.WriteLine("Refreshed for " + screen + " (MainController.worldScreen " + MainController.worldScreen + "): under " + panel.parent.gameObject.name);
+            Console.WriteLine("Refreshed for " + screen + ": under " + panel.parent.gameObject.name);
         }
-        MainController.worldScreen = WorldScreen.AttackStarted;
-        situational.RefreshByWorldScreen(WorldScreen.AttackStarted);
-        Console.WriteLine("Refreshed for AttackStarted (MainController.worldScreen AttackStarted): under " + panel.parent.gameObject.name);
     }
 
     public static void Unlocks()

@@ -1,12 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Runs the game: it tells when a wave starts and which world screen is shown.
+/// Runs the game: it tells when a wave starts.
 /// </summary>
 public class MainController : MonoBehaviour
 {
-    public static WorldScreen worldScreen = WorldScreen.Defence;
-
     public StationSignal onWaveStart = new StationSignal();
 
     void Awake()

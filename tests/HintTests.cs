@@ -17,10 +17,9 @@ public class HintTests : SceneTest
             "Wave 2 starts; a unit spawns after 2 s",
             "Popup shown: False",
             "Panel order returned: 5",
-            "Refreshed for Defence (MainController.worldScreen Defence): under DefenceParent",
-            "Refreshed for Attack (MainController.worldScreen Defence): under AttackParent",
-            "Refreshed for AttackStarted (MainController.worldScreen Defence): under AttackParent",
-            "Refreshed for AttackStarted (MainController.worldScreen AttackStarted): under AttackParent"
+            "Refreshed for Defence: under DefenceParent",
+            "Refreshed for Attack: under AttackParent",
+            "Refreshed for AttackStarted: under AttackParent"
         }, Log);
     }
 

@@ -32,7 +32,6 @@ public abstract class SceneTest : IDisposable
         PlayerPrefs.DeleteAll();
         ForgetLoadedCities();
         StationInjector.the = new StationInjector();
-        MainController.worldScreen = WorldScreen.Defence;
         ConfigPrefsController.pandemoniumActivated = false;
         Console.SetOut(output);
     }
