@@ -85,7 +85,7 @@ public class BalanceModel
         // Converts points to levels, rounding up, plus one for the starting level. Example: 950
         // points at 100 per level gives ceil(9.5) + 1 = 11. playerExperiencePointsPerLevel must
         // not be zero.
-        levelCap = (int)Math.Ceiling((float)levelCap / (float)balance.playerExperiencePointsPerLevel) + 1;
+        levelCap = (int)Math.Ceiling((float)levelCap / balance.playerExperiencePointsPerLevel) + 1;
 
         return levelCap;
     }

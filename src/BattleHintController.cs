@@ -66,7 +66,7 @@ public class BattleHintController : MonoBehaviour {
 
 	void CreatePopup(){
 		// The path is relative to a Resources folder.
-		currentPopup = (GameObject)GameObject.Instantiate (Resources.Load(PATH_POPUP) as GameObject);
+		currentPopup = GameObject.Instantiate (Resources.Load(PATH_POPUP) as GameObject);
 
 
 	}

@@ -136,9 +136,9 @@ public class BossesModel
         _currentFaction = bossesBalance.faction;
         // Counts are floored, so fractional per-wave growth only adds a unit once it sums to a
         // whole one. Example: base 2, soldiers 0.5, wave 5 gives floor(4.5) = 4.
-        _soldiers = (int)Math.Floor((double)(bossesBalance.baseSoldiers + (bossesBalance.soldiers * waveIndex)));
-        _sieges = (int)Math.Floor((double)(((bossesBalance.baseSiege + (bossesBalance.siege * waveIndex)) / bossesBalance.siegeQuantityModifier)));
-        _elephants = (int)Math.Floor((double)((bossesBalance.baseElephant + (bossesBalance.elephant * waveIndex)) / bossesBalance.elephantQuantityModifier));
+        _soldiers = (int)Math.Floor(bossesBalance.baseSoldiers + (bossesBalance.soldiers * waveIndex));
+        _sieges = (int)Math.Floor((bossesBalance.baseSiege + (bossesBalance.siege * waveIndex)) / bossesBalance.siegeQuantityModifier);
+        _elephants = (int)Math.Floor((bossesBalance.baseElephant + (bossesBalance.elephant * waveIndex)) / bossesBalance.elephantQuantityModifier);
 
         _totalGold = bossesBalance.baseGold + (bossesBalance.gold * waveIndex);
         _totalXP = bossesBalance.baseXP + (bossesBalance.xp * waveIndex);
@@ -189,7 +189,7 @@ public class BossesModel
         _goldPerEnemy = totalEnemies > 0 ? _totalGold / (float)totalEnemies : 0;
         // Per-enemy XP and per-unit damage and health are truncated to whole numbers although
         // stored as float.
-        _xpPerEnemy = totalEnemies > 0 ? (int)Math.Floor((double)(_totalXP / totalEnemies)) : 0;
+        _xpPerEnemy = totalEnemies > 0 ? (int)Math.Floor(_totalXP / totalEnemies) : 0;
         _damagePerSoldiers = _soldiers > 0 ? (int)(_totalDamageSoldiers / _soldiers) : 0;
         _damagePerSiege = _sieges > 0 ? (int)(_totalDamageSiege / _sieges) : 0;
         _damagePerElephant = _elephants > 0 ? (int)(_totalDamageElephant / _elephants) : 0;

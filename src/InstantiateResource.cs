@@ -7,7 +7,7 @@ public class InstantiateResource : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Throws if nothing at resourcePath loads as a GameObject.
-		GameObject instance = Instantiate(Resources.Load(resourcePath) as GameObject) as GameObject;
+		GameObject instance = Instantiate(Resources.Load(resourcePath) as GameObject);
 		// Keeps its world position, since SetParent is called without the worldPositionStays flag.
 		instance.transform.SetParent(this.transform);
 	}

@@ -710,12 +710,12 @@ public class StationEngineRemoteConfigRetriever : AbstractStationEngineComponent
                 // Look for the requested game balance key
                 if (!forceLocalConfig)
                 {
-                    foreach (object item in keys)
+                    foreach (string item in keys)
                     {
                         // The OR keeps the flag true once a match has been seen, so later keys
                         // cannot reset it. Example: prefix P with suffix b needs a key that is
                         // exactly Pb; Pb2 does not count.
-                        successParsingBalance = successParsingBalance || (item.ToString() == RemoteConfigConstants.GAME_BALANCE_PREFIX + experimentKeyVal.StringValue);
+                        successParsingBalance = successParsingBalance || (item == RemoteConfigConstants.GAME_BALANCE_PREFIX + experimentKeyVal.StringValue);
                     }
                 }
 

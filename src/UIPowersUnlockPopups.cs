@@ -39,7 +39,7 @@ public class UIPowersUnlockPopups : MonoBehaviour {
 	{
 		// Keeps the technology window locked until this popup's close callback runs.
 		uiGeneralTechnology.lockWindow = true;
-		GameObject instance = Instantiate(popupPrefab) as GameObject;
+		GameObject instance = Instantiate(popupPrefab);
 		UIUnlockPopupGeneric popup = instance.GetComponent<UIUnlockPopupGeneric>();
 		popup.data = currentData;
         // Single callback so the handler fires once per popup.

@@ -61,7 +61,7 @@ public class UIUnitUnlockPopups : MonoBehaviour {
 		{
 			// Closing the unit screen stays blocked while any popup in the chain is open.
 			uiUnitsTecnology.closeAvailable = false;
-			GameObject instance = Instantiate(popupPrefab) as GameObject;
+			GameObject instance = Instantiate(popupPrefab);
 			UIUnlockPopupGeneric popup = instance.GetComponent<UIUnlockPopupGeneric>();
 			popup.data = currentData.unlocks[currentIndex];
 			// Advanced before the popup closes so the chained call picks the next entry.

@@ -89,14 +89,14 @@ public class WavesModel
         _armorProb = factionBalance.armorProbBase + factionBalance.armorProb * wave;
         _minArmorEnemies = (int)Math.Floor(factionBalance.minRndArmorBase + factionBalance.minRndArmor * _enemies);
         _maxArmorEnemies = (int)Math.Floor(factionBalance.maxRndArmorBase + factionBalance.maxRndArmor * _enemies);
-        _goldPerEnemy = ((float)_totalGold) / ((float)_enemies);
-        _xpPerEnemy = _totalXP / (float)_enemies;
-        _damagePerEnemy = _totalDamage / (float)_enemies;
-        _hpPerEnemy = _totalHP / (float)_enemies;
+        _goldPerEnemy = _totalGold / (float)_enemies;
+        _xpPerEnemy = _totalXP / _enemies;
+        _damagePerEnemy = _totalDamage / _enemies;
+        _hpPerEnemy = _totalHP / _enemies;
         // Range is exclusive at the top for ints, so the +1 makes the maximum reachable.
         _maxEnemiesWithArmor = UnityEngine.Random.Range(_minArmorEnemies, _maxArmorEnemies + 1);
         // With no armoured enemies, armour per enemy is zero, so no division by zero happens.
-        _armorPerEnemy = _maxEnemiesWithArmor >= 1 ? _totalArmor / (float)_maxEnemiesWithArmor : 0;
+        _armorPerEnemy = _maxEnemiesWithArmor >= 1 ? _totalArmor / _maxEnemiesWithArmor : 0;
         // A single roll per wave decides whether any armour is given out at all.
         _canAssignArmors = UnityEngine.Random.Range(0.0f, 100.0f) <= _armorProb;
         _currentEnemiesWithArmor = 0;
