@@ -65,11 +65,9 @@ public class StationTypedSignal<T>
             // Next is read before the node can be removed, because a removed node's Next is null.
             nextNode = node.Next;
 
-            var value = node.Value;
-
             // Handles are matched by delegate equality. Without removeAll, only the first match is
             // removed.
-            if (value.callback == callback)
+            if (node.Value.callback == callback)
             {
                 this.callbackList.Remove(node);
 
@@ -102,17 +100,17 @@ public class StationTypedSignal<T>
             // Next is read before a used-up handle is removed from the list.
             nextNode = node.Next;
 
-            var value1 = node.Value;
+            var handle = node.Value;
 
-            value1.callback(value);
+            handle.callback(value);
 
             // Handles with -1 never count down. A count of 2 runs on two dispatches and is removed
             // after the second.
-            if (value1.dispatchCount != -1)
+            if (handle.dispatchCount != -1)
             {
-                value1.dispatchCount--;
+                handle.dispatchCount--;
 
-                if (value1.dispatchCount <= 0)
+                if (handle.dispatchCount <= 0)
                     this.callbackList.Remove(node);
             }
 

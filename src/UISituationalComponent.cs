@@ -17,7 +17,6 @@ public struct UISituationalComponent
     }
 
     public void RefreshByWorldScreen(WorldScreen worldScreen){
-		var go = this.transform.gameObject;
 		if(worldScreen == WorldScreen.Defence){
             // Passing false keeps local layout values, so the panel fits its new parent's frame.
             this.transform.SetParent(defenseTransform, false);

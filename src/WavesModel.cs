@@ -67,8 +67,6 @@ public class WavesModel
 
     public void CalculateBalance(int waveIndex, FactionBalanceDefinition factionBalance)
     {
-        int wave = waveIndex;
-
         factionDamage = factionBalance.damage;
         factionHealth = factionBalance.hp;
         factionArmor = factionBalance.armor;
@@ -78,15 +76,15 @@ public class WavesModel
 
         // Enemies is floored to an int; if it comes out zero, the per-enemy divisions below yield
         // infinity or NaN.
-        _enemies = (int)Math.Floor(factionBalance.baseEnemy + factionBalance.enemies * wave);
-        _totalGold = factionBalance.baseGold + factionBalance.gold * wave;
-        _totalXP = factionBalance.baseXP + factionBalance.xp * wave;
-        _totalDamage = factionBalance.baseDamage + factionBalance.damage * wave;
-        _totalHP = factionBalance.baseHP + factionBalance.hp * wave;
+        _enemies = (int)Math.Floor(factionBalance.baseEnemy + factionBalance.enemies * waveIndex);
+        _totalGold = factionBalance.baseGold + factionBalance.gold * waveIndex;
+        _totalXP = factionBalance.baseXP + factionBalance.xp * waveIndex;
+        _totalDamage = factionBalance.baseDamage + factionBalance.damage * waveIndex;
+        _totalHP = factionBalance.baseHP + factionBalance.hp * waveIndex;
         // Total armour is floored before being split, e.g. base 2 plus 1.5 per wave at wave 3
         // gives 6.5, stored as 6.
-        _totalArmor = (int)Math.Floor(factionBalance.baseArmor + factionBalance.armor * wave);
-        _armorProb = factionBalance.armorProbBase + factionBalance.armorProb * wave;
+        _totalArmor = (int)Math.Floor(factionBalance.baseArmor + factionBalance.armor * waveIndex);
+        _armorProb = factionBalance.armorProbBase + factionBalance.armorProb * waveIndex;
         _minArmorEnemies = (int)Math.Floor(factionBalance.minRndArmorBase + factionBalance.minRndArmor * _enemies);
         _maxArmorEnemies = (int)Math.Floor(factionBalance.maxRndArmorBase + factionBalance.maxRndArmor * _enemies);
         _goldPerEnemy = _totalGold / (float)_enemies;
