@@ -87,7 +87,7 @@ public class StationEngineRemoteConfigRetriever : AbstractStationEngineComponent
         FirebaseRemoteConfig.FetchAsync(timeFetchConfig).ContinueWith(ContinueFirebaseRemote);
 
 
-        // convert StationEngine.ComponentStatus.TIME_OUT events on CofigureGameBalance() method and to force to have the things ready to go
+        // convert StationEngine.ComponentStatus.TIME_OUT events on ConfigureGameBalance() method and to force to have the things ready to go
         onStatusChange.AddCallback(OnStatusChange);
 
     }
@@ -102,7 +102,7 @@ public class StationEngineRemoteConfigRetriever : AbstractStationEngineComponent
         {
             // Once status reads anything other than INITIALIZING, a later fetch result is ignored
             // by ContinueFirebaseRemote.
-            CofigureGameBalance();
+            ConfigureGameBalance();
         }
     }
     #endregion
@@ -131,7 +131,7 @@ public class StationEngineRemoteConfigRetriever : AbstractStationEngineComponent
     }
 
     // Perform all the post-processing required after loading the stats values
-    private void CofigureGameBalance()
+    private void ConfigureGameBalance()
     {
         // remoteBalance stays null until the fetch callback assigns it. When the timeout path
         // arrives first, the bundled defaults are used as loaded, without the per-field bounds
@@ -242,11 +242,11 @@ public class StationEngineRemoteConfigRetriever : AbstractStationEngineComponent
             // length; otherwise both come from the defaults, so each price always sits beside a
             // multiplier from the same source. Example: 3 remote prices with 2 remote multipliers
             // gives both arrays from the defaults.
-            bool bankExculdeFallBackBalance = remoteBalance.bankPrice != null && remoteBalance.bankPrice.Length > 0 &&
+            bool bankExcludeFallBackBalance = remoteBalance.bankPrice != null && remoteBalance.bankPrice.Length > 0 &&
                                               remoteBalance.bankMultiplier != null && remoteBalance.bankMultiplier.Length == remoteBalance.bankPrice.Length;
 
-            remoteBalance.bankPrice = bankExculdeFallBackBalance ? remoteBalance.bankPrice : fallbackBalance.bankPrice;
-            remoteBalance.bankMultiplier = bankExculdeFallBackBalance ? remoteBalance.bankMultiplier : fallbackBalance.bankMultiplier;
+            remoteBalance.bankPrice = bankExcludeFallBackBalance ? remoteBalance.bankPrice : fallbackBalance.bankPrice;
+            remoteBalance.bankMultiplier = bankExcludeFallBackBalance ? remoteBalance.bankMultiplier : fallbackBalance.bankMultiplier;
             // Must match the default length exactly, as with roulettePrices; otherwise the default
             // array is used whole.
             remoteBalance.storeRubyPackAmount = ((remoteBalance.storeRubyPackAmount == null) || (remoteBalance.storeRubyPackAmount.Length != fallbackBalance.storeRubyPackAmount.Length)) ? fallbackBalance.storeRubyPackAmount : remoteBalance.storeRubyPackAmount;
@@ -755,7 +755,7 @@ public class StationEngineRemoteConfigRetriever : AbstractStationEngineComponent
                     // JsonUtility leaves any field that is absent from the JSON at the value
                     // GameBalance gives it on construction. A partial remote document therefore
                     // yields an object whose missing entries still hold their unset markers, and
-                    // the merge in CofigureGameBalance relies on that to tell a missing value from
+                    // the merge in ConfigureGameBalance relies on that to tell a missing value from
                     // a set one.
                     remoteBalance = JsonUtility.FromJson<GameBalance>(jsonGameBalance);
 
@@ -790,8 +790,8 @@ public class StationEngineRemoteConfigRetriever : AbstractStationEngineComponent
             // This runs for every branch above, so gameBalance is always filled once the callback
             // acts. It runs before the status is written, so anything that sees the new status
             // finds gameBalance already in place.
-            CofigureGameBalance();
-            // Written last, after CofigureGameBalance has set gameBalance.
+            ConfigureGameBalance();
+            // Written last, after ConfigureGameBalance has set gameBalance.
             this.status = newStatus;
         }
     }

@@ -11,7 +11,7 @@ public class UIUnitUnlockPopups : MonoBehaviour {
 	public UnlockGenericData[] siegePopups;
 	public bool popupEnabled = true;
 
-	UIUnitsTechnology uiUnitsTecnology;
+	UIUnitsTechnology uiUnitsTechnology;
 	Dictionary<UnitType, UnlockGenericData[]> popupTable;
 	UnlockGenericData currentData;
 	int currentIndex;
@@ -23,8 +23,8 @@ public class UIUnitUnlockPopups : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		uiUnitsTecnology = this.GetComponent<UIUnitsTechnology>();
-        uiUnitsTecnology.onUnitUpgrade.AddCallback(TryShowPopup);
+		uiUnitsTechnology = this.GetComponent<UIUnitsTechnology>();
+        uiUnitsTechnology.onUnitUpgrade.AddCallback(TryShowPopup);
 
 		popupTable = new Dictionary<UnitType, UnlockGenericData[]>();
 		popupTable.Add(UnitType.Sword, swordPopups);
@@ -60,7 +60,7 @@ public class UIUnitUnlockPopups : MonoBehaviour {
 		if(currentData.unlocks != null && currentIndex < currentData.unlocks.Length)
 		{
 			// Closing the unit screen stays blocked while any popup in the chain is open.
-			uiUnitsTecnology.closeAvailable = false;
+			uiUnitsTechnology.closeAvailable = false;
 			GameObject instance = Instantiate(popupPrefab);
 			UIUnlockPopupGeneric popup = instance.GetComponent<UIUnlockPopupGeneric>();
 			popup.data = currentData.unlocks[currentIndex];
@@ -70,7 +70,7 @@ public class UIUnitUnlockPopups : MonoBehaviour {
 		}
 		else
 		{
-			uiUnitsTecnology.closeAvailable = true;
+			uiUnitsTechnology.closeAvailable = true;
 			currentData = null;
 		}
 	}
@@ -82,6 +82,6 @@ public class UIUnitUnlockPopups : MonoBehaviour {
 
     void OnDestroy()
     {
-        uiUnitsTecnology.onUnitUpgrade.RemoveCallback(TryShowPopup);
+        uiUnitsTechnology.onUnitUpgrade.RemoveCallback(TryShowPopup);
     }
 }

@@ -27,7 +27,7 @@ public class WavesModel
     private byte _armorsAttached;
     private bool _canAssignArmors;
     private int _currentEnemiesWithArmor;
-    private int _attempsGettingArmor;
+    private int _attemptsGettingArmor;
 
 	public Faction CurrentFaction {
 		get {
@@ -98,7 +98,7 @@ public class WavesModel
         // A single roll per wave decides whether any armour is given out at all.
         _canAssignArmors = UnityEngine.Random.Range(0.0f, 100.0f) <= _armorProb;
         _currentEnemiesWithArmor = 0;
-        _attempsGettingArmor = 0;
+        _attemptsGettingArmor = 0;
     }
 
     public float GetArmorPerEnemy() {
@@ -108,14 +108,14 @@ public class WavesModel
 
         if (_canAssignArmors && _currentEnemiesWithArmor < _maxEnemiesWithArmor)
         {
-            _attempsGettingArmor++;
+            _attemptsGettingArmor++;
             // Range(0, 100) gives 0 to 99, so the <= 50 test passes 51 times out of 100.
             if(UnityEngine.Random.Range(0, 100) <= PROB_ASSIGN_ARMOR_TO_UNIT) {
                 _armorsAttached += 1;
                 _currentEnemiesWithArmor += 1;
                 armor = _armorPerEnemy;
 
-            } else if (_enemies - _attempsGettingArmor == _maxEnemiesWithArmor){
+            } else if (_enemies - _attemptsGettingArmor == _maxEnemiesWithArmor){
                 _armorsAttached += 1;
                 _currentEnemiesWithArmor += 1;
                 armor = _armorPerEnemy;
